@@ -1,6 +1,4 @@
 using System;
-using DarkTonic.MasterAudio;
-using HutongGames.PlayMaker;
 using UnityEngine;
 
 namespace StateMachine.Action {
