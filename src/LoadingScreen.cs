@@ -12,12 +12,13 @@ public class LoadingScreen : MonoBehaviour {
 
 	private UIPanel loadingPanel;
 
-	private GameObject moveJoystick;
-	private GameObject gameOverPanel;
-	private GameObject invButtons;
-	private GameObject hotbar;
+	// Static, so that the surviving instance uses what the Game level's copy finds in Start.
+	private static GameObject moveJoystick;
+	private static GameObject gameOverPanel;
+	private static GameObject invButtons;
+	private static GameObject hotbar;
 
-	private WorldGenerator worldGen;
+	private static WorldGenerator worldGen;
 
 	void Start()
 	{

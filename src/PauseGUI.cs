@@ -60,6 +60,6 @@ public class PauseGUI : MonoBehaviour {
 	{
 		Analytics.gua.sendAppScreenHit("Restart(Game Over)");
 		AdsManager.AdManager.DisplayInterstitial(); 
-		Application.LoadLevel("Game");
+		LoadingScreen.Loading.LoadLevel("Game");
 	}
 }
