@@ -136,6 +136,8 @@ public class AdsManager : MonoBehaviour {
        string appKey = "YOUR_APPODEAL_APP_KEY";
         Appodeal.initialize(appKey, AutoCacheAdTypes);
         Appodeal.show(InterstitialAdType);
+        HZInterstitialAd.setDisplayListener(listenerInter);
+        HZVideoAd.setDisplayListener(listenerVids);
 
     }
 

@@ -31,6 +31,7 @@ public class MainMenu : AbstractMenu
 		
 		//Twitter
 		AndroidTwitterManager.instance.OnAuthCompleteAction += OnAuthCompleteAction;
+		AndroidTwitterManager.instance.OnTwitterInitedAction += OnTwitterInitedAction;
 		AndroidTwitterManager.instance.Init();	
 
 

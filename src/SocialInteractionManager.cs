@@ -32,6 +32,7 @@ public class SocialInteractionManager : MonoBehaviour {
 
 		SA_Singleton<AndroidTwitterManager>.instance.OnPostingCompleteAction += OnPostingCompleteAction;
 		SA_Singleton<AndroidTwitterManager>.instance.OnAuthCompleteAction += OnAuthCompleteAction;
+		SA_Singleton<AndroidTwitterManager>.instance.OnTwitterInitedAction += OnTwitterInitedAction;
 
 
 		SA_Singleton<SPFacebook>.instance.Init();
