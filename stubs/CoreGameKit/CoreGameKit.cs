@@ -5,12 +5,6 @@ using UnityEngine;
 public class Killable : MonoBehaviour
 {
 	public int currentHitPoints;
-	public StartingHitPoints hitPoints = new StartingHitPoints();
-
-	public class StartingHitPoints
-	{
-		public int selfValue;
-	}
 }
 
 public class InGameWorldVariable : MonoBehaviour

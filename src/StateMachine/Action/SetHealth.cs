@@ -28,7 +28,7 @@ public class SetHealth : GameObjectAction {
     }
 
     public override void OnUpdate() {
-        parameter.Value = killableScript.hitPoints.selfValue;
+        parameter.Value = killableScript.currentHitPoints;
     }
 }
 }

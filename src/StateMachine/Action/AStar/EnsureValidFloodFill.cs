@@ -9,12 +9,11 @@ namespace StateMachine.Action.AStar
 	public class EnsureValidFloodFill : StateAction
 	{
 		/// <summary>
-		/// Runs once on entering the state and blocks until the pathfinding threads are paused and
-		/// blocked.
+		/// Runs once on entering the state and ensures there are no pending flood fills.
 		/// </summary>
 		public override void OnEnter()
 		{
-			AstarPath.active.BlockUntilPathQueueBlocked();
+			AstarPath.active.EnsureValidFloodFill();
 		}
 	}
 }
