@@ -61,8 +61,10 @@ namespace UnityEngine
 			bool starting = message == "Start";
 			foreach (var component in objects.SelectMany(g => g.components).ToList())
 			{
-				if (component.destroyed || !component.gameObject.activeInHierarchy || component is Behaviour b && !b.enabled
-				    || component.started != !starting || starting && doomed.Contains(component.gameObject))
+				if (component.destroyed || !component.gameObject.activeInHierarchy || component is Behaviour b && !b.enabled)
+					continue;
+				// Start once, before the first Update; an object destroyed before then never starts.
+				if (starting ? component.started || doomed.Contains(component.gameObject) : !component.started)
 					continue;
 				component.started = true;
 				Send(component, message, null);
