@@ -86,9 +86,12 @@ public class LoadingScreen : MonoBehaviour {
 			
 		}else if(async.isDone)
 		{
-			loadingPanel.enabled = false;
+			// In the Game level the panel stays on until WaitForTerrainLoad.
+			loadingPanel.enabled = worldGen != null;
 			async = null;
-			moveJoystick.SetActive(true);
+			// Back in the menu the Game level's joystick is destroyed.
+			if (moveJoystick != null)
+				moveJoystick.SetActive(true);
 		}
 	}
 

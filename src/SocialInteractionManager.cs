@@ -230,7 +230,7 @@ public class SocialInteractionManager : MonoBehaviour {
 		      randomNumber == 77 ||
 		      randomNumber == 54)
 		{
-			randomNumber = Random.Range (1, 50);
+			randomNumber = Random.Range (1, 86);
 		}
 		
 		int randomInvSlotNumber = Random.Range (1, 5);

@@ -26,8 +26,8 @@ public class UpdateDefence : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// Text is rewritten only when the value changes, not every frame.
-		if (lastDefence != defenceVariable.CurrentIntValue) 
+		// Text is rewritten only when the value changes, not every frame; without the variable it stays 0.
+		if (defenceVariable != null && lastDefence != defenceVariable.CurrentIntValue) 
 		{
 			defenceText.text = defenceVariable.CurrentIntValue.ToString();
 			lastDefence = defenceVariable.CurrentIntValue;

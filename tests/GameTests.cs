@@ -18,6 +18,8 @@ public class GameTests : SceneTest
 		var panel = LoadingScreen.Loading.GetComponent<UIPanel>();
 		Assert.True(panel.enabled);
 		Frames(1);
+		Assert.True(panel.enabled);
+		Frames(1);
 		Assert.False(panel.enabled);
 		ControlsShown();
 		Get<Killable>("Player").currentHitPoints = 0;
@@ -25,7 +27,7 @@ public class GameTests : SceneTest
 		Get<PauseGUI>("GameStateManager").ClickRestart();
 		Frames(1);
 		Assert.True(panel.enabled && Hit("Restart(Game Over)"));
-		Frames(1);
+		Frames(2);
 		ControlsShown();
 		Engine.pressed.Add(KeyCode.Escape);
 		Frames(1);
@@ -33,7 +35,7 @@ public class GameTests : SceneTest
 		Frames(2);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Get<MainMenu>("MainMenu").StartGameSurvival();
-		Frames(2);
+		Frames(3);
 		ControlsShown();
 		Assert.Single(Engine.objects, o => o.GetComponent<LoadingScreen>() != null);
 		NoException();
@@ -219,5 +221,18 @@ public class GameTests : SceneTest
 		Assert.True(Named("GameOverPanel").activeSelf);
 		Assert.False(Named("EasyTouch").activeSelf || Named("EasyTouchControlsCanvas").activeSelf || Named("Inventory's").activeSelf);
 		Assert.Equal(new[] { "Appodeal shows a video" }, Engine.log);
+	}
+
+	[Fact]
+	public void WithoutADefenceVariableTheDefenceReadoutShows0()
+	{
+		var readout = new GameObject("Defence Readout");
+		var text = new GameObject("Text");
+		text.transform.parent = readout.transform;
+		var label = text.AddComponent<Text>();
+		readout.AddComponent<UpdateDefence>();
+		Frames(2);
+		Assert.Equal("0", label.text);
+		NoException();
 	}
 }

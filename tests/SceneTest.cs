@@ -34,7 +34,7 @@ public abstract class SceneTest
 	protected static void Game()
 	{
 		Menu().StartGameSurvival();
-		Frames(2);
+		Frames(3);
 	}
 
 	// Inactive objects too.

@@ -59,6 +59,7 @@ public class StateMachineTests : SceneTest
 		Assert.Equal(5, path.Count);
 		Assert.True(path[0] == Vector3.zero && path[4] == new Vector3(4, 0, 4));
 		Assert.True(path[2].x < 4 && path[2].z > 0);
+		Assert.DoesNotContain(Engine.objects, o => o.name == "Smooth Path");
 	}
 
 	[Fact]

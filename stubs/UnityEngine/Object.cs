@@ -54,7 +54,13 @@ namespace UnityEngine
 
 		internal bool Kept { get { return kept || transform.parent != null && transform.parent.gameObject.Kept; } }
 
-		public void SetActive(bool value) { activeSelf = value; }
+		// As in the engine, a destroyed object can no longer be used.
+		public void SetActive(bool value)
+		{
+			if (destroyed)
+				throw new InvalidOperationException(name + " was destroyed and cannot be set active");
+			activeSelf = value;
+		}
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 

@@ -1,5 +1,5 @@
 // Stand-in for the block-world engine: block sets, the map, the builder and the terrain generator,
-// which with nothing to draw has built the terrain around the player once it starts.
+// which with nothing to draw has built the terrain around the player by its first update.
 using UnityEngine;
 
 public class AbstractMenu : MonoBehaviour { }
@@ -39,7 +39,7 @@ public class WorldGenerator : MonoBehaviour
 {
 	public bool radiusIsBuilt;
 
-	void Start() { radiusIsBuilt = true; }
+	void Update() { radiusIsBuilt = true; }
 }
 
 public struct Vector2i

@@ -84,6 +84,7 @@ namespace StateMachine.Action.AStar
 			// Every item in vectorPath must be a Vector3 or the cast throws. The results are boxed
 			// back to object for storePath.
 			storePath.Value = simpleSmoothModifier.SmoothSimple(vectorPath.Value.ConvertAll(x => (Vector3) x)).ConvertAll(c => (object)c);
+			UnityEngine.Object.Destroy(go);
 		}
 	}
 }
