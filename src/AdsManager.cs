@@ -6,10 +6,9 @@ public class AdsManager : MonoBehaviour {
     private const int InterstitialAdType = 1;
     private const int VideoAdType = 128;
     /// <summary>
-    /// Bitwise OR of the two types above: 1 | 128 = 129, so auto-caching and initialization cover
-    /// both interstitial and video ads.
+    /// Auto-caching and initialization cover both interstitial and video ads.
     /// </summary>
-    private const int AutoCacheAdTypes = 129;
+    private const int AutoCacheAdTypes = InterstitialAdType | VideoAdType;
 
     public static AdsManager AdManager;
     private static HZInterstitialAd.AdDisplayListener interstitialDisplayListener;
