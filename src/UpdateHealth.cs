@@ -80,11 +80,11 @@ public class UpdateHealth : MonoBehaviour {
 		// threshold is crossed.
 		if (playerKillable.currentHitPoints <= (int)(maxHealth * 0.25f) && healthText.color != Color.red)
 		{
-			healthText.color = new Color(1,0,0,1);
+			healthText.color = Color.red;
 		}
 		else if (playerKillable.currentHitPoints > (int)(maxHealth * 0.25f) && healthText.color == Color.red)
 		{
-			healthText.color = new Color(1,1,1,1);
+			healthText.color = Color.white;
 		}
 
 		// The panel's active state keeps game-over from firing more than once.
