@@ -46,8 +46,6 @@ public class MainMenu : AbstractMenu
 		// screen y to top-down, then moves up 50 px.
 		PlusButton.SetPosition((int)fbButtongPos.x + Screen.width / 10, Screen.height - (int)fbButtongPos.y - 50);
 		PlusButton.ButtonClicked += PlusButtonClicked;
-
-		Vector3 test = camera.ScreenToWorldPoint(new Vector3(PlusButton.x, Screen.height - PlusButton.y - 50, 0));
 	}
 
 	void PlusButtonClicked()

@@ -12,11 +12,6 @@ namespace UnityEngine
 			var d = position - transform.position;
 			return new Vector3(d.x * PixelsPerUnit + Screen.width / 2f, d.y * PixelsPerUnit + Screen.height / 2f, d.z);
 		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			return transform.position + new Vector3((position.x - Screen.width / 2f) / PixelsPerUnit, (position.y - Screen.height / 2f) / PixelsPerUnit, position.z);
-		}
 	}
 
 	// A flat floor at y = 0 is the only collider.
