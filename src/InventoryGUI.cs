@@ -15,7 +15,7 @@ public class InventoryGUI : MonoBehaviour
 	/// <summary>
 	/// Read once when the component is created; for example, a 1440 px tall screen gives 0.5.
 	/// </summary>
-	float aspecRatio = 720f / (float)Screen.height;
+	float aspecRatio = 720f / Screen.height;
 	
 	Vector2 scrollPosition = Vector3.zero;
 	
